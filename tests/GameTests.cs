@@ -1,0 +1,84 @@
+// One short test a job of the game, played through the player's commands and scenes.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class GameTests
+{
+	StringWriter output = new StringWriter ();
+
+	// A fresh start, as a new run of the player would have it.
+	public GameTests ()
+	{
+		Console.SetOut (output);
+		AudioListener.pause = false;
+		AudioListener.volume = 1;
+		Input.mousePosition = new Vector3 ();
+		Input.touches.Clear ();
+		foreach (string field in new[] { "currentPuzzle", "puzzlesDone" })
+			typeof (PuzzleManagerScript).GetField (field, BindingFlags.Static | BindingFlags.NonPublic).SetValue (null, 0);
+	}
+
+	string[] Play (bool android, params string[] commands)
+	{
+		Program.Start (android);
+		return Run (commands);
+	}
+
+	string[] Run (params string[] commands)
+	{
+		foreach (string command in commands)
+			Program.Run (command);
+		return output.ToString ().Split (Environment.NewLine);
+	}
+
+	static string[] Sounds (string[] lines)
+	{
+		return lines.Where (l => l.StartsWith ("sound ")).ToArray ();
+	}
+
+	static GameObject Find (string name)
+	{
+		return GameObject.Find (name);
+	}
+
+	[Fact]
+	public void MenuFadesInTheArtSlidesInTheButtonsAndPlaysMusic ()
+	{
+		Play (false, "wait 0.5");
+		Assert.Equal (0, Find ("Moon").guiTexture.color.a);
+		string[] lines = Run ("wait 5");
+		Assert.Contains ("sound music after 88200 samples", lines);
+		foreach (string art in new[] { "Moon", "Dots", "Lines" })
+			Assert.Equal (0.5f, Find (art).guiTexture.color.a, 3);
+		foreach (string button in new[] { "PlayButton", "FullVersionButton", "MoreGamesButton", "RateButton" })
+			Assert.Equal (0.7f, Find (button).transform.position.x, 3);
+	}
+
+	[Fact]
+	public void PlayShowsTheFirstPuzzleLabelledWithLetters ()
+	{
+		string[] lines = Play (false, "click PlayButton", "show");
+		Assert.Contains ("level main", lines);
+		Assert.Contains ("Label at 240,144 text ੳ alpha 1", lines);
+		Assert.Contains ("Label at 400,360 text ਅ alpha 1", lines);
+		Assert.Contains ("Label at 560,144 text ੲ alpha 1", lines);
+	}
+
+	[Fact]
+	public void MouseConnectsTheDotsInOrderAndRevealsThePicture ()
+	{
+		Play (false, "click PlayButton", "mouse 400 360");
+		Assert.Equal ("dot", Find ("Dot2").guiTexture.texture.name);
+		string[] lines = Run ("mouse 240 144", "mouse 400 360", "show");
+		Assert.Contains ("line 240,144 400,360", lines);
+		Assert.Equal ("connected", Find ("Dot2").guiTexture.texture.name);
+		Assert.False (Find ("Piece").guiTexture.enabled);
+		lines = Run ("mouse 560 144", "wait 1.5", "show");
+		Assert.Equal (new[] { "sound click", "sound ੳ", "sound ਅ", "sound ੲ", "sound magic" }, Sounds (lines));
+		Assert.Contains (lines, l => l.StartsWith ("Piece at 400,240 texture piece1"));
+	}
+}
