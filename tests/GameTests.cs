@@ -81,4 +81,29 @@ public class GameTests
 		Assert.Equal (new[] { "sound click", "sound ੳ", "sound ਅ", "sound ੲ", "sound magic" }, Sounds (lines));
 		Assert.Contains (lines, l => l.StartsWith ("Piece at 400,240 texture piece1"));
 	}
+
+	[Fact]
+	public void NextAndPreviousCycleFreshPuzzlesAndTheFifteenthChangeOffersTheFullVersion ()
+	{
+		Play (false, "click PlayButton", "mouse 240 144", "mouse 0 0", "click PreviousButton");
+		Assert.Null (Find ("Puzzle1"));
+		Assert.NotNull (Find ("Puzzle3"));
+		Run ("click NextButton", "show");
+		Assert.Equal ("dot", Find ("Puzzle1").transform.GetChild (0).guiTexture.texture.name);
+		PopUpScript popUp = (PopUpScript)Find ("PuzzleManager").GetComponent (typeof (PopUpScript));
+		for (int change = 3; change < 15; change++)
+			Run ("click NextButton");
+		Assert.False (popUp.showGUI);
+		Assert.Contains ("label \"More puzzles?\" at 65,426 size 720x30", Run ("click NextButton", "show"));
+	}
+
+	[Fact]
+	public void HomeGoesToTheMenuAndPlayComesBackToTheSamePuzzle ()
+	{
+		Play (false, "click PlayButton", "click NextButton", "click HomeButton");
+		Assert.NotNull (Find ("PlayButton"));
+		Run ("click PlayButton", "show");
+		Assert.Null (Find ("Puzzle1"));
+		Assert.NotNull (Find ("Puzzle2"));
+	}
 }

@@ -19,7 +19,7 @@ public class PuzzleManagerScript : MonoBehaviour {
 
 		void Start ()
 		{
-				puzzleList [0].SetActive (true);
+				puzzleList [currentPuzzle].SetActive (true);
 				showHints = true;
 				showABC = true;
 				
