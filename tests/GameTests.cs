@@ -106,4 +106,28 @@ public class GameTests
 		Assert.Null (Find ("Puzzle1"));
 		Assert.NotNull (Find ("Puzzle2"));
 	}
+
+	[Fact]
+	public void TouchesConnectTheDotsWhileHomeNextAndPreviousHide ()
+	{
+		Play (true, "click PlayButton", "wait 4");
+		Assert.Equal ("hint", Find ("Dot1").guiTexture.texture.name);
+		Run ("touch 240 144 0.5");
+		Assert.False (Find ("HomeButton").guiTexture.enabled);
+		string[] lines = Run ("touch 400 360 0.5", "touch 560 144 0.5", "wait 1");
+		Assert.Equal (new[] { "sound click", "sound ੳ", "sound ਅ", "sound ੲ", "sound magic" }, Sounds (lines));
+		Assert.True (Find ("Piece").guiTexture.enabled);
+		Assert.False (Find ("NextButton").guiTexture.enabled);
+		Run ("wait 2");
+		foreach (string button in new[] { "HomeButton", "NextButton", "PreviousButton" })
+			Assert.True (Find (button).guiTexture.enabled);
+	}
+
+	[Fact]
+	public void OnAndroidOnlyAHoldPastThreeSecondsOpensTheFullVersion ()
+	{
+		string[] lines = Play (true, "click FullVersionButton", "touch 100 80 1");
+		Assert.DoesNotContain (lines, l => l.StartsWith ("url"));
+		Assert.Contains ("url market://details?id=ca.obnenix.connectdotspunjabi", Run ("touch 100 80 4"));
+	}
 }

@@ -107,6 +107,7 @@ public class PuzzleScript : MonoBehaviour {
 								return Input.GetTouch (i).position;
 						}
 				}
+				if (currentDot == 0) return Vector2.zero;
 				return new Vector2 (dots [currentDot - 1].transform.position.x * Screen.width, dots [currentDot - 1].transform.position.y * Screen.height);
 		}
 		
