@@ -130,4 +130,70 @@ public class GameTests
 		Assert.DoesNotContain (lines, l => l.StartsWith ("url"));
 		Assert.Contains ("url market://details?id=ca.obnenix.connectdotspunjabi", Run ("touch 100 80 4"));
 	}
+
+	[Fact]
+	public void HintButtonTurnsTheHintAfterThreeSecondsOffAndOn ()
+	{
+		Play (false, "click PlayButton", "wait 2.5");
+		Assert.Equal ("dot", Find ("Dot1").guiTexture.texture.name);
+		Run ("wait 1");
+		Assert.Equal ("hint", Find ("Dot1").guiTexture.texture.name);
+		Run ("mouse 240 144", "click HintButton", "wait 4");
+		Assert.Equal ("dot", Find ("Dot2").guiTexture.texture.name);
+		Run ("click HintButton");
+		Assert.Equal ("hint", Find ("Dot2").guiTexture.texture.name);
+	}
+
+	[Fact]
+	public void AbcButtonGivesTheNextPuzzleNumeralsAndTheirSounds ()
+	{
+		string[] lines = Play (false, "click PlayButton", "click ABCButton", "click NextButton", "show", "mouse 280 72");
+		Assert.Contains ("Label at 280,72 text ੧ alpha 1", lines);
+		Assert.Contains ("Label at 520,72 text ੪ alpha 1", lines);
+		Assert.Equal ("sound ੧", Sounds (lines).Last ());
+	}
+
+	[Fact]
+	public void SoundButtonMutesAndUnmutes ()
+	{
+		string[] lines = Play (false, "click PlayButton", "click SoundButton", "mouse 240 144");
+		Assert.DoesNotContain ("sound ੳ", lines);
+		Assert.Contains ("sound ਅ", Run ("click SoundButton", "mouse 400 360"));
+	}
+
+	[Fact]
+	public void SettingButtonSlidesTheTogglesOutAndBack ()
+	{
+		string[] toggles = { "SoundButton", "HintButton", "ABCButton" };
+		Play (false, "click PlayButton", "click SettingButton", "wait 2.5");
+		for (int i = 0; i < toggles.Length; i++)
+			Assert.Equal (0.2f + 0.15f * i, Find (toggles [i]).transform.position.y, 3);
+		Run ("click SettingButton", "wait 2.5");
+		foreach (string toggle in toggles)
+			Assert.Equal (0.05f, Find (toggle).transform.position.y, 3);
+	}
+
+	[Fact]
+	public void FullVersionPopUpOpensTheStorePageAndCloses ()
+	{
+		Assert.Contains ("label \"-Punjabi alphabet\" at 90,286 size 720x30", Play (false, "click FullVersionButton", "show"));
+		Assert.Contains ("url market://details?id=ca.obnenix.connectdotspunjabi", Run ("tap 100 80"));
+		Run ("tap 500 80");
+		Assert.False (((PopUpScript)Find ("FullVersionButton").GetComponent (typeof (PopUpScript))).showGUI);
+	}
+
+	[Fact]
+	public void MoreGamesPopUpOpensThePublisherSearchAndCloses ()
+	{
+		Assert.Contains ("label \"Get More Games\" at 65,426 size 720x30", Play (false, "click MoreGamesButton", "show"));
+		Assert.Contains ("url market://search?q=pub:Pocket Guru", Run ("tap 100 80"));
+		Run ("tap 500 80");
+		Assert.False (((PopUpSimpleScript)Find ("MoreGamesButton").GetComponent (typeof (PopUpSimpleScript))).showGUI);
+	}
+
+	[Fact]
+	public void RateButtonOpensThisGamesStorePage ()
+	{
+		Assert.Contains ("url market://details?id=ca.obnenix.connectdotspunjabilite", Play (false, "click RateButton"));
+	}
 }
