@@ -121,16 +121,16 @@ public class PuzzleScript : MonoBehaviour {
 				iTween.FadeFrom (puzzlePiece.gameObject, 0, 2f);
 				destroyDrawingLine ();
 				audio.PlayOneShot (magicSound);
-				StartCoroutine (PlaySoundAfterDelay (2));
+				StartCoroutine (ShowButtonsAfterDelay (2));
 		}
 
-		IEnumerator PlaySoundAfterDelay (float  delay)
+		IEnumerator ShowButtonsAfterDelay (float  delay)
 		{
 				
 				yield return new WaitForSeconds (delay);
-				GameObject mr = transform.parent.gameObject;
-				PuzzleManagerScript sc = (PuzzleManagerScript)mr.GetComponent ("PuzzleManagerScript");
-				sc.showButtons (true);
+				GameObject go = transform.parent.gameObject;
+				PuzzleManagerScript pmscpt = (PuzzleManagerScript)go.GetComponent ("PuzzleManagerScript");
+				pmscpt.showButtons (true);
 				
 		}
 		
@@ -194,8 +194,8 @@ public class PuzzleScript : MonoBehaviour {
 						dots [i].GetChild (0).guiText.material.color = new Color (1f, 1f, 1f, 1f);
 						dots [i].guiTexture.color = new Color (0.5f, 0.5f, 0.5f, 0.5f);
 						GameObject go = transform.parent.gameObject;
-						PuzzleManagerScript pscpt = (PuzzleManagerScript)go.GetComponent ("PuzzleManagerScript");
-						dots [i].GetChild (0).guiText.font = pscpt.getFont();
+						PuzzleManagerScript pmscpt = (PuzzleManagerScript)go.GetComponent ("PuzzleManagerScript");
+						dots [i].GetChild (0).guiText.font = pmscpt.getFont();
 						if (useLetters) {
 							dots [i].GetChild (0).guiText.text = alphabet [i];
 						} else {
