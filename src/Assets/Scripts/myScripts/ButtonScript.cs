@@ -134,14 +134,13 @@ public class ButtonScript : MonoBehaviour {
 				case ButtonAction.sound:
 						animation.Play ();
 						toggle = !toggle;
-						GUITexture textureObject = this.guiTexture;
 
 						if (toggle) {
-								textureObject.texture = toggleOnImage;
+								guiTexture.texture = toggleOnImage;
 								AudioListener.pause = false;
 								AudioListener.volume = 1;
 						} else {
-								textureObject.texture = toggleOffImage;
+								guiTexture.texture = toggleOffImage;
 								AudioListener.pause = true;
 								AudioListener.volume = 0;
 						}
